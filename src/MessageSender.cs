@@ -25,4 +25,20 @@ namespace MFiles
         void Unpack(byte[] buffer);
 
     }
+    /// <summary>
+    /// Hands a file to the running copy: its MessageReceiver listens for datagrams on port 8888.
+    /// </summary>
+    class MessageSender
+    {
+        public void SendFile(string filePath)
+        {
+            MSGFilePacket packet = new MSGFilePacket();
+            packet.filePath = filePath;
+            byte[] buffer = packet.Pack();
+            using (UdpClient client = new UdpClient())
+            {
+                client.Send(buffer, buffer.Length, "127.0.0.1", 8888);
+            }
+        }
+    }
 }

@@ -4,12 +4,6 @@ using System.Net.Sockets;
 
 namespace MFiles
 {
-    interface Packer
-    {
-        byte[] Pack();
-        void Unpack(byte[] buffer);
-    }
-
     class PacketCMD
     {
         public const byte PACKET_VERSION = 1;
