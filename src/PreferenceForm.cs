@@ -187,11 +187,12 @@ namespace MFiles
             }
             // Only A–Z (65–90) and F1–F12 (112–123) are appended. Any other key leaves just the
             // modifier prefix, such as "Ctrl+".
-            if (e.KeyValue >= 65 && e.KeyValue <= 90)
+            // KeyCode rather than KeyValue, since Mono's KeyValue keeps the modifier bits.
+            if (e.KeyCode >= Keys.A && e.KeyCode <= Keys.Z)
             {
                 keyValue.Append(e.KeyCode);
             }
-            if (e.KeyValue >= 112 && e.KeyValue <= 123)
+            if (e.KeyCode >= Keys.F1 && e.KeyCode <= Keys.F12)
             {
                 keyValue.Append(e.KeyCode);
             }
