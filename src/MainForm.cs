@@ -320,11 +320,16 @@ namespace MFiles
             if (e.Button == MouseButtons.Left)
             {
                 // NotifyIcon shows its menu only on right click. Calling the non-public
-                // ShowContextMenu lets a left click open it too, but this depends on that private
-                // member existing.
+                // ShowContextMenu lets a left click open it too; where that member is missing
+                // (Mono), the menu is shown at the cursor.
                 Type theType = typeof(NotifyIcon);
                 MethodInfo theMethod = theType.GetMethod("ShowContextMenu", BindingFlags.NonPublic | BindingFlags.Instance);
-                theMethod.Invoke(notifyIcon, null);
+                if (theMethod == null) {
+                    menuStrip.Show(Cursor.Position);
+                }
+                else {
+                    theMethod.Invoke(notifyIcon, null);
+                }
             }
         }
 

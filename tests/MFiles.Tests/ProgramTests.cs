@@ -20,6 +20,15 @@ namespace MFiles.Tests
         }
 
         [Fact]
+        public void LeftClickOnTheTrayIconShowsTheMenu()
+        {
+            ContextMenuStrip menu = App.Ui(() => App.Field<ContextMenuStrip>(App.Form, "menuStrip"));
+            App.Ui(() => App.Call(App.Form, "notifyIcon_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+            Assert.True(App.Ui(() => menu.Visible));
+            App.Ui(() => menu.Hide());
+        }
+
+        [Fact]
         public void PairingClosesThePairWindowAndLeavingUndoesIt()
         {
             App.Ui(() => App.Call(App.Form, "PairClick", null, EventArgs.Empty));
