@@ -96,7 +96,8 @@ namespace MFiles
 
         public void StartReceive()
         {
-            if (cancelRequested)
+            // A socket that failed to bind in the constructor would only fail every receive.
+            if (cancelRequested || socket == null || !socket.IsBound)
                 return;
 
             context = SynchronizationContext.Current ?? new SynchronizationContext();

@@ -30,9 +30,11 @@ namespace MFiles
 			{
 			    string raceNum = folderBrowserDialog.SelectedPath;
 			    recvLabel.Text = raceNum;
+				folderBrowserDialog.Dispose();
 			}
 			else
 			{
+				folderBrowserDialog.Dispose();
 				return;
 			}
 			Settings.Default.RecvPath = recvLabel.Text;

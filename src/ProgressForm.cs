@@ -123,8 +123,8 @@ namespace MFiles
 
 			// Places the window 30 px in from the right and bottom edges of the primary screen's
 			// working area.
-			int locX = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Size.Width - this.Size.Width - rightOffset;
-			int locY = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Size.Height - this.Size.Height - rightOffset;
+			int locX = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Right - this.Size.Width - rightOffset;
+			int locY = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Bottom - this.Size.Height - rightOffset;
 			this.Location = new Point(locX, locY);
 			this.Text = LocalString("transfer_progress_title");
 		}
