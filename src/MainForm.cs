@@ -258,7 +258,8 @@ namespace MFiles
             try
             {
                 if (text != null) {
-                    Clipboard.SetText(text);
+                    // Retries while another program holds the clipboard open.
+                    Clipboard.SetDataObject(text, true, 10, 100);
                     ShowBalloonTip("tips_save_pasteboard", 1);
                 }
             }
