@@ -28,8 +28,8 @@ namespace MFiles
 			// Cancelling the dialog returns early, so the stored receive path stays as it was.
 			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
-			    string raceNum = folderBrowserDialog.SelectedPath;
-			    recvLabel.Text = raceNum;
+			    string selectedPath = folderBrowserDialog.SelectedPath;
+			    recvLabel.Text = selectedPath;
 				folderBrowserDialog.Dispose();
 			}
 			else

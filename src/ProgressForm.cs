@@ -119,12 +119,12 @@ namespace MFiles
         // Window positioning
 		void ProgressForm_Load(object sender, EventArgs e)
 		{
-			int rightOffset = 30;
+			int edgeOffset = 30;
 
 			// Places the window 30 px in from the right and bottom edges of the primary screen's
 			// working area.
-			int locX = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Right - this.Size.Width - rightOffset;
-			int locY = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Bottom - this.Size.Height - rightOffset;
+			int locX = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Right - this.Size.Width - edgeOffset;
+			int locY = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Bottom - this.Size.Height - edgeOffset;
 			this.Location = new Point(locX, locY);
 			this.Text = LocalString("transfer_progress_title");
 		}
