@@ -158,17 +158,17 @@ namespace MFiles
                 Keys key = Keys.None;
                 if (parts.Length > 0) {
                     string last = parts.Last();
-                    // A multi-character part is read as a function key. "F5" gives 5, then (5 - 1)
-                    // + 0x70 = 0x74, which is Keys.F5.
+                    // A multi-character part is read as a function key. "F5" gives 5, then
+                    // Keys.F1 + (5 - 1), which is Keys.F5.
                     if (last.Length > 1) { 
                         last = last.Substring(1, last.Length-1);
                         int num = Convert.ToInt32(last);
-                        key = (Keys)((num - 1) + 0x70);
+                        key = Keys.F1 + (num - 1);
                     }
                     else {
-                        // A single character maps to its letter key. 'C' gives 'C' - 'A' + 0x41 =
-                        // 0x43, which is Keys.C. This holds only for uppercase A to Z.
-                        key = (Keys)(last.ToCharArray().First() - 'A' + 0x41);
+                        // A single character maps to its letter key. 'C' gives Keys.A + ('C' - 'A'),
+                        // which is Keys.C. This holds only for uppercase A to Z.
+                        key = Keys.A + (last.ToCharArray().First() - 'A');
                     }
                 }
                 HotKey.RegisterHotKey(Handle, hotkeyID, mod, key);

@@ -37,7 +37,7 @@ namespace MFiles
 
 			// Scales a 0..1 fraction to the 0..1000 bar, e.g. 0.4567 gives 456. A value outside
 			// 0..1000 makes ProgressBar throw.
-			progressBar.Value = (int)(p.FractionCompleted() * 1000);
+			progressBar.Value = (int)(p.FractionCompleted() * progressBar.Maximum);
 			titleLabel.Text = p.title;
 			itemsLabel.Text = String.Format(LocalString("transfer_items_count_fmt"), p.filesCount);
 			speedLabel.Text = GetSpeedString(p.Speed()) + " - " + GetFileStats(p);
